@@ -83,8 +83,8 @@ public class SaurusController : MonoBehaviour {
 	void Update () 
 	{
 		// A band rather than an exact x is tested because the hero moves in steps; powerBasic runs
-		// on every frame while x stays inside it.
-		if(x_player>=660 && x_player<670)
+		// once, when x first enters it.
+		if(x_player>=660 && x_player<670 && hempassat==false)
 		{
 			hempassat=true;
 			powerBasic();

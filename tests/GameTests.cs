@@ -24,6 +24,9 @@ public class GameTests {
 		Run(2);
 		Assert.True(saurus.hempassat);
 		Assert.Equal(1.5f, hero.GetComponent<Animator>().speed);
+		Collide("Power");
+		Run(1);
+		Assert.NotEqual(5, saurus.speed);
 		hero.transform.position = new Vector3(1650, 0, 0);
 		Run(2);
 		Assert.True(SaurusController.hemacabat);
